@@ -1,0 +1,6 @@
+public enum CarStatusEnum
+{
+    None,
+    Speedup,
+    Brake,
+}
