@@ -304,9 +304,9 @@ public class UIManager : MonoBehaviour {
                 int MaxLevelNum3 = MAXLevel(3);
                 int MaxLevelNum4 = MAXLevel(4);
 
-                // A part counts as maxed one level before its maximum. With 4 costs the maximum is
-                // 5, so level 4 already shows "Max Level".
-                if (item.Level_0 + 1 >= MaxLevelNum1)
+                // A part counts as maxed at its maximum, as in UpdataCarImage and ClickDetermine.
+                // With 4 costs the maximum is 5, so level 4 still shows its cost.
+                if (item.Level_0 >= MaxLevelNum1)
                 {
                     text_1.text = LocalizationManager.ChangeString("Level ", "等级") 
                         + MaxLevelNum1.ToString() + "/" + (carData.costpart1.Length + 1);
@@ -323,7 +323,7 @@ public class UIManager : MonoBehaviour {
                     text.text = carData.costpart1[item.Level_0 - 1].ToString();
                 }
 
-                if (item.Level_1 + 1 >= MaxLevelNum2)
+                if (item.Level_1 >= MaxLevelNum2)
                 {
                     text_3.text = LocalizationManager.ChangeString("Level ", "等级") 
                         + MaxLevelNum2.ToString() + "/" + (carData.costpart2.Length + 1);
@@ -338,7 +338,7 @@ public class UIManager : MonoBehaviour {
                     text_2.text = carData.costpart2[item.Level_1 - 1].ToString();
                 }
 
-                if (item.Level_2 + 1 >= MaxLevelNum3)
+                if (item.Level_2 >= MaxLevelNum3)
                 {
                     text_5.text = LocalizationManager.ChangeString("Level ", "等级") + MaxLevelNum3.ToString() + "/" + (carData.costpart3.Length + 1);
                     text_4.text = LocalizationManager.ChangeString("Max Level", "最大等级");
@@ -351,7 +351,7 @@ public class UIManager : MonoBehaviour {
                     text_4.text = carData.costpart3[item.Level_2 - 1].ToString();
                 }
 
-                if (item.Level_3 + 1 >= MaxLevelNum4)
+                if (item.Level_3 >= MaxLevelNum4)
                 {
                     text_7.text = LocalizationManager.ChangeString("Level ", "等级") + MaxLevelNum4.ToString() + "/" + (carData.costpart4.Length + 1);
                     text_6.text = LocalizationManager.ChangeString("Max Level", "最大等级");
@@ -1253,15 +1253,17 @@ public class UIManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Every branch writes the same label, so it ends with the best distance of the last map in
-    /// list order.
+    /// Shows the best distance of the selected map, Global.SelectMapID.
     /// </summary>
     public void SetSeleCarBest()
     {
         List<Map> mapList1 = Global.myUserData.mapList;
         foreach (var item in mapList1)
         {
-
+            if (item.mapID != Global.SelectMapID)
+            {
+                continue;
+            }
             if (item.mapID == 0)
             {
                 BestSeleCar.text = LocalizationManager.ChangeString("Best:", "最远距离:") + item.bestDistance.ToString("0") + LocalizationManager.ChangeString("m", "米");
@@ -1290,7 +1292,10 @@ public class UIManager : MonoBehaviour {
         List<Map> mapList1 = Global.myUserData.mapList;
         foreach (var item in mapList1)
         {
-
+            if (item.mapID != Global.SelectMapID)
+            {
+                continue;
+            }
             if (item.mapID == 0)
             {
                 BestCarUpdata.text = LocalizationManager.ChangeString("Best:", "最远距离:") + item.bestDistance.ToString("0") + LocalizationManager.ChangeString("m", "米");
@@ -1520,6 +1525,7 @@ public class UIManager : MonoBehaviour {
     //购买金币界面
     public void BuyCoinOption(int SceneName)
     {
+        SetCurrentUI = "BuyCoin";
     }
 
     /// <summary>
