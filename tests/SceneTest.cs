@@ -53,6 +53,24 @@ public abstract class SceneTest
         ui.SelectCar(toggle);
     }
 
+    protected void OpenUpgradeScreen()
+    {
+        ui.SelectMap(0);
+        Click("1");
+        ui.SelectCar_RightButton();
+    }
+
+    protected void Key(KeyCode key, bool down)
+    {
+        (down ? Input.keysDown : Input.keysUp).Add(key);
+        scene.Frame();
+    }
+
+    protected static float Alpha(GameObject button)
+    {
+        return button.GetComponent<Image>().color.a;
+    }
+
     /// <summary>Reads the save file as the next run would.</summary>
     protected static UserData Saved()
     {
