@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>
 /// Each test starts a fresh player (an empty data folder, Global reset) in the scene the host builds.
 /// </summary>
-public abstract class SceneTest
+public abstract class SceneTest : IDisposable
 {
     protected readonly UIScene scene = new UIScene();
 
@@ -30,6 +30,14 @@ public abstract class SceneTest
         Time.timeScale = 1;
         AndroidSDK.AdFails = false;
         scene.Load();
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(Application.dataPath))
+        {
+            Directory.Delete(Application.dataPath, true);
+        }
     }
 
     protected UIManager ui { get { return scene.ui; } }
