@@ -658,6 +658,7 @@ public class UIManager : MonoBehaviour {
         if (add)
         {
             Global.myUserData.coin += AndroidSDK.FreeGlobal;
+            Global.SaveUserData();
             switch(Global.CurrentUI)
             {
                 case "LevelUp":
