@@ -962,12 +962,11 @@ public class UIManager : MonoBehaviour {
     {
         // MAXLevel is called here for its side effect: it refreshes MaxNum for this part before
         // the checks below.
-        int MaxlevelCheck = MAXLevel(ImageID);
+        MAXLevel(ImageID);
         LevelNum = Level;
         // Negative levels return without showing anything.
         if (Level < 0)
         {
-            Level = 0;
             return;
         }
         if (LevelNum >= MaxNum)
@@ -1175,7 +1174,6 @@ public class UIManager : MonoBehaviour {
         {
             Global.myUserData.coin -= Mapcoin_3;
 
-            List<Map> mapList = Global.myUserData.mapList;
             Map map = new Map();
             map.mapID = MapNum;
             // A newly unlocked map starts with no best distance and an AimNum of 400.
@@ -1203,7 +1201,6 @@ public class UIManager : MonoBehaviour {
         {
             Global.myUserData.coin -= CarCoin_3;
 
-            List<Car> carList = Global.myUserData.carList;
             Car car = new Car();
             car.carID = CarNum;
             // New cars start every part at level 1, the lowest level the cost lookup (level minus
