@@ -286,9 +286,9 @@ public class UIManager : MonoBehaviour {
     /// </summary>
     void InitUI_UpgradeCar()
     {
-        List<Car> carList1 = Global.myUserData.carList;
+        List<Car> carList = Global.myUserData.carList;
 
-        foreach (var item in carList1)
+        foreach (var item in carList)
         {
             if (item.carID == Global.SelectCarID)
             {
@@ -387,8 +387,8 @@ public class UIManager : MonoBehaviour {
         bool show = AndroidSDK.IfShowFreeButton.Equals("1");
         FreeGlobalButton_up.SetActive(show);
         ImageNum = ImageID;
-        List<Car> carList1 = Global.myUserData.carList;
-        foreach (var item in carList1)
+        List<Car> carList = Global.myUserData.carList;
+        foreach (var item in carList)
         {
             if (Global.SelectCarID == item.carID)
             {
@@ -420,7 +420,7 @@ public class UIManager : MonoBehaviour {
     {
         Global.SelectMapID = MapID;
         MapNum = MapID;
-        bool MapCoinCheck = false;
+        bool MapOwned = false;
         if (Global.SelectMapID == 1)
         {
             Mapcoin_3 = MapButton1.GetComponent<MapCoin>().MapCoin1;
@@ -433,9 +433,9 @@ public class UIManager : MonoBehaviour {
         {
             Mapcoin_3 = MapButton3.GetComponent<MapCoin>().MapCoin1;
         }
-        List<Map> mapList1 = Global.myUserData.mapList;
+        List<Map> mapList = Global.myUserData.mapList;
 
-        foreach (var item in mapList1)
+        foreach (var item in mapList)
         {
             if (MapID == 0)
             {
@@ -444,11 +444,11 @@ public class UIManager : MonoBehaviour {
             }
             if (MapID == item.mapID)
             {
-                MapCoinCheck = true;
+                MapOwned = true;
                 break;
             }
         }
-        if (MapCoinCheck)
+        if (MapOwned)
         {
             SetCurrentUI = "SelectCar";
             return;
@@ -468,8 +468,6 @@ public class UIManager : MonoBehaviour {
             else
             {
                 Debug.Log("关闭地图购买");
-                List<Map> mapList = Global.myUserData.mapList;
-
                 foreach (var item in mapList)
                 {
                     if (MapID == 0)
@@ -558,10 +556,10 @@ public class UIManager : MonoBehaviour {
     /// </summary>
     public void SelectCar_RightButton()
     {
-        bool CarCoinCheck = false;
-        List<Car> carList1 = Global.myUserData.carList;
+        bool CarOwned = false;
+        List<Car> carList = Global.myUserData.carList;
 
-        foreach (var item in carList1)
+        foreach (var item in carList)
         {
             if (CarNum == 1)
             {
@@ -571,18 +569,18 @@ public class UIManager : MonoBehaviour {
             }
             if (CarNum == item.carID)
             {
-                CarCoinCheck = true;
+                CarOwned = true;
                 break;
             }
 
         }
 
-        if (CarCoinCheck || CarNum == 0)
+        if (CarOwned || CarNum == 0)
         {
             SetCurrentUI = "UpgradeCar";
             return;
         }
-        else if (!CarCoinCheck && CarNum != 1 && CarNum != 0)
+        else if (!CarOwned && CarNum != 1 && CarNum != 0)
         {
             // The buy popup opens only when the balance covers CarCoin_3.
             if (Global.myUserData.coin - CarCoin_3 >= 0)
@@ -599,8 +597,6 @@ public class UIManager : MonoBehaviour {
                 bool show = AndroidSDK.IfShowFreeButton.Equals("1");
                 CarBuy.gameObject.SetActive(!show);
                 FreeGlobalButton_Car.SetActive(show);
-
-                List<Car> carList = Global.myUserData.carList;
 
                 // This loop runs once per owned car and writes the same text each time, so the
                 // result matches a single pass.
@@ -1226,8 +1222,8 @@ public class UIManager : MonoBehaviour {
     /// </summary>
     public void SetBest()
     {
-        List<Map> mapList1 = Global.myUserData.mapList;
-        foreach (var item in mapList1)
+        List<Map> mapList = Global.myUserData.mapList;
+        foreach (var item in mapList)
         {
 
             if (item.mapID == 0)
@@ -1255,8 +1251,8 @@ public class UIManager : MonoBehaviour {
     /// </summary>
     public void SetSeleCarBest()
     {
-        List<Map> mapList1 = Global.myUserData.mapList;
-        foreach (var item in mapList1)
+        List<Map> mapList = Global.myUserData.mapList;
+        foreach (var item in mapList)
         {
             if (item.mapID != Global.SelectMapID)
             {
@@ -1287,8 +1283,8 @@ public class UIManager : MonoBehaviour {
     /// </summary>
     public void SetSeleCarUpdataBest()
     {
-        List<Map> mapList1 = Global.myUserData.mapList;
-        foreach (var item in mapList1)
+        List<Map> mapList = Global.myUserData.mapList;
+        foreach (var item in mapList)
         {
             if (item.mapID != Global.SelectMapID)
             {
